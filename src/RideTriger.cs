@@ -1,0 +1,58 @@
+using UnityEngine;
+using System.Collections;
+using DarkTonic.MasterAudio;
+public class RideTriger : MonoBehaviour
+{
+    public GameObject car;
+    public bool havePeople;
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+        // V gets in and C gets out. Each fades first, then calls the named method.
+        if (Input.GetKeyDown(KeyCode.V))
+        {
+            FadeEffect.DoFade(1, gameObject, "DoRide");
+            MasterAudio.PlaySound("Ride");
+        }
+        if (Input.GetKeyDown(KeyCode.C))
+        {
+            FadeEffect.DoFade(1, gameObject, "DoUnRide");
+            MasterAudio.PlaySound("Ride");
+        }
+    }
+
+    void DoUnRide()
+    {
+        Hashtable params1 = new Hashtable();
+        params1.Add("RideCar", this);
+        // Getting out checks that the controller exists. DoRide requires it.
+        if (car.GetComponent<VehicleController>())
+        {
+            car.GetComponent<VehicleController>().isCanUse = false;
+        }
+        NotificationCenter.DefaultCenter.PostNotification(this, "UnRideCar", params1);
+    }
+    void DoRide()
+    {
+        car.GetComponent<VehicleController>().isCanUse = true;
+        Hashtable params1 = new Hashtable();
+        params1.Add("RideCar", this);
+        NotificationCenter.DefaultCenter.PostNotification(this, "RideCar", params1);
+    }
+
+    /// <summary>
+    /// Any collider sets the flag, and any exit clears it even if others are still inside.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        havePeople = true;
+    }
+    void OnTriggerExit(Collider other)
+    {
+        havePeople = false;
+    }
+}
