@@ -250,12 +250,12 @@ public class Garage : SDKComponent {
 	void ChangeColor(NotificationCenter.Notification note){
 		// A locked paint can still be previewed. Only an unlocked one is stored in temppaint,
 		// where CheckCarSurface reverts to it later.
-		if(GetNowCar().nowpaint!=((CarItemsView)note.sender)._data)
+		if(GetNowCar().nowpaint!=((ItemBuyButton)note.sender).data)
 		{
 			MasterAudio.PlaySound("Paint", 1);
-			if(((CarItemsView)note.sender)._data.isunlcok)
-			GetNowCar().temppaint=((CarItemsView)note.sender)._data;
-            GetNowCar().nowpaint=((CarItemsView)note.sender)._data;
+			if(((ItemBuyButton)note.sender).data.isunlcok)
+			GetNowCar().temppaint=((ItemBuyButton)note.sender).data;
+            GetNowCar().nowpaint=((ItemBuyButton)note.sender).data;
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
 		}
 	}
@@ -263,12 +263,12 @@ public class Garage : SDKComponent {
 	void ChangeWheel(NotificationCenter.Notification note){
 		// Wheels follow the same rule: a locked wheel is previewed but tempwheel keeps the last
 		// unlocked one.
-		if(GetNowCar().nowwheel!=((CarItemsView)note.sender)._data)
+		if(GetNowCar().nowwheel!=((ItemBuyButton)note.sender).data)
 		{
 			MasterAudio.PlaySound("WheelUpdate", 1);
-			if(((CarItemsView)note.sender)._data.isunlcok)
-			GetNowCar().tempwheel = ((CarItemsView)note.sender)._data;
-			GetNowCar().nowwheel =((CarItemsView)note.sender)._data;
+			if(((ItemBuyButton)note.sender).data.isunlcok)
+			GetNowCar().tempwheel = ((ItemBuyButton)note.sender).data;
+			GetNowCar().nowwheel =((ItemBuyButton)note.sender).data;
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
 		}
 	}
@@ -381,17 +381,17 @@ public class Garage : SDKComponent {
         // Active cell views 3 and 2 are compared with the target paint, and whichever matches is
         // clicked. If neither matches, nothing is selected. The check assumes at least four active
         // cells.
-        var ss = (paintScroller.activeCellViews[3] as CarItemsView);
-        if (ss._data.Key == newcar.Key)
+        var ss = (paintScroller.activeCellViews[3] as ItemBuyButton);
+        if (ss.data.Key == newcar.Key)
         {
-            ss.type = CarItemsView.ItemType.paint;      
+            ss.type = ItemBuyButton.ItemType.paint;      
             ss.OnClick();
         }
         else {
-            var ss2 = (paintScroller.activeCellViews[2] as CarItemsView);
-            if (ss2._data.Key == newcar.Key)
+            var ss2 = (paintScroller.activeCellViews[2] as ItemBuyButton);
+            if (ss2.data.Key == newcar.Key)
             {
-                ss2.type = CarItemsView.ItemType.paint;
+                ss2.type = ItemBuyButton.ItemType.paint;
                 ss2.OnClick();
             }
 
@@ -402,18 +402,18 @@ public class Garage : SDKComponent {
     public void WheelDragEnd(int i) {
         // Same cell 3 and cell 2 check as for paints.
         var newcar = cars[nowCar].wheel_list[i];
-        var ss = (wheelScroller.activeCellViews[3] as CarItemsView);
-        if(ss._data.Key == newcar.Key)
+        var ss = (wheelScroller.activeCellViews[3] as ItemBuyButton);
+        if(ss.data.Key == newcar.Key)
         {
-            ss.type = CarItemsView.ItemType.wheel;
+            ss.type = ItemBuyButton.ItemType.wheel;
             ss.OnClick();
         }
         else
         {
-            var ss2 = (wheelScroller.activeCellViews[2] as CarItemsView);
-            if (ss2._data.Key == newcar.Key)
+            var ss2 = (wheelScroller.activeCellViews[2] as ItemBuyButton);
+            if (ss2.data.Key == newcar.Key)
             {
-                ss2.type = CarItemsView.ItemType.wheel;
+                ss2.type = ItemBuyButton.ItemType.wheel;
                 ss2.OnClick();
             }
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Paint or wheel tile. Shows its lock state, and when the item is locked offers an ad or cash
 /// unlock.
 /// </summary>
-public class ItemBuyButton : MonoBehaviour {
+public class ItemBuyButton : EnhancedUI.EnhancedScroller.EnhancedScrollerCellView {
     public Image paintColor;
     public Image button;
     public Image carlock;

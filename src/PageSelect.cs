@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// A paged view: maxPage pages, nowPage the one shown, from 0.
+/// </summary>
+public class PageSelect : MonoBehaviour
+{
+    public int maxPage;
+    public int nowPage;
+}
