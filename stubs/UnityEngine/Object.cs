@@ -159,10 +159,24 @@ namespace UnityEngine
             }
             Component c = (Component)Activator.CreateInstance(type, true);
             c.owner = this;
+            SerializedDefaults(c);
             components.Add(c);
             if (c is UI.Graphic || c is UI.Selectable) MakeRectTransform();
             Host.Added(c);
             return c;
+        }
+
+        /// <summary>As Unity's serializer leaves them: no null string, array or list in a serialized field.</summary>
+        static void SerializedDefaults(Component c)
+        {
+            for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.GetValue(c) != null || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+                    if (f.FieldType == typeof(string)) f.SetValue(c, string.Empty);
+                    else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+                }
         }
 
         /// <summary>UI objects carry a RectTransform in place of the plain Transform.</summary>
