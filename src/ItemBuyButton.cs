@@ -56,6 +56,8 @@ public class ItemBuyButton : EnhancedUI.EnhancedScroller.EnhancedScrollerCellVie
 			ChangeData();
         }
         else {
+            // A locked item is previewed too; Garage keeps the last unlocked one to go back to.
+            ChangeData();
             // With watchAdOption on, which is the default, the cash branches below are never
             // reached.
             if (watchAdOption)

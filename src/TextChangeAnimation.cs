@@ -78,13 +78,13 @@ public class TextChangeAnimation : MonoBehaviour {
 
         }
 
-        startTime = GetTime();
-        // While running, changeTime, speed and startNum keep their earlier values.
+        // While running, startTime, changeTime, speed and startNum keep their earlier values.
         if (isStartChange)
         {
             this.targetNum = num;
         }
         else {
+            startTime = GetTime();
             if (time > 0)
                 this.changeTime = time;
             // Abs keeps MoveTowards stepping toward the target.
