@@ -362,6 +362,8 @@ public static class Scenes
         Tween(reward.showMoney.gameObject, "RewardPop");
         reward.Totaltext = Add<TextChangeAnimation>(Label("TotalMoney", null, "1000").gameObject);
         rule.rewardMoneyScript = reward;
+        Tween(Label("OpenBusDoor", null, "Front door open").gameObject, "OpenBusDoor", true);
+        Tween(Label("OpenBackDoor", null, "Back door open").gameObject, "OpenBackDoor", true);
 
         SceneParts(bus);
     }
@@ -387,7 +389,7 @@ public static class Scenes
         park.center = Trigger("Center", area, 0, 0);
         Obj("Direction", area.transform, 0, 0, 3);
         for (int i = 0; i < 6; i++) positions.emptyGetInPosition.Add(Obj("Spot" + i, area.transform, 5 + i % 2, 2, -3 + i).transform);
-        for (int i = 0; i < 3; i++) positions.getOffPosition.Add(Obj("OffSpot" + i, area.transform, 8, 0, -2 + 2 * i).transform);
+        for (int i = 0; i < 3; i++) positions.getOffPosition.Add(Obj("OffSpot" + i, area.transform.parent, 8, 0, -2 + 2 * i).transform);
         return mission;
     }
 
