@@ -174,7 +174,7 @@ public class ScenePartTests : Game
     public void CamerasTurnOrbitZoomAndMove()
     {
         Open("ingameDay", 60);
-        Near(10, Find("Rotator").transform.eulerAngles.y);
+        Near(10, Find("Rotator").transform.rotation.eulerAngles.y);
         CameraRotation o = Get<CameraRotation>("OrbitCamera");
         Run("gui drag 50 20", "frames 1");
         Assert.Equal((10f, 4f), (o.X, o.Y));

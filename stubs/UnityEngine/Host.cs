@@ -88,12 +88,6 @@ namespace UnityEngine
             for (int i = 0; i < count; i++) Frame(seconds);
         }
 
-        /// <summary>Runs frames until the given seconds of frame time have passed.</summary>
-        public static void Run(float seconds)
-        {
-            Frames((int)Math.Ceiling(seconds * 60 - 0.001));
-        }
-
         /// <summary>That key is down for the next frame.</summary>
         public static void PressKey(KeyCode key) { Input.pending.Add(key); }
         public static void HoldButton(string name) { Input.buttons.Add(name); }
@@ -193,11 +187,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour target, string method)
         {
             invokes.RemoveAll(i => i.target == target && i.method == method);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Any(i => i.target == target && i.method == method);
         }
 
         /// <summary>A script added to an active scene object wakes at once, unless a scene is being built.</summary>

@@ -106,7 +106,6 @@ namespace UnityEngine
         /// <summary>Calls the named method after the given seconds of scaled time.</summary>
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
         public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
     }
 
     public sealed class GameObject : Object

@@ -11,9 +11,7 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1;
 
         internal static void Advance(float seconds)
@@ -21,15 +19,12 @@ namespace UnityEngine
             unscaledDeltaTime = seconds;
             deltaTime = seconds * timeScale;
             time += deltaTime;
-            unscaledTime += seconds;
             realtimeSinceStartup += seconds;
-            frameCount++;
         }
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0;
-            frameCount = 0;
+            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0;
             timeScale = 1;
         }
     }
@@ -107,7 +102,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
     }
 

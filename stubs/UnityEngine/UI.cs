@@ -25,7 +25,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.Remove(call); }
         public void Invoke() { foreach (UnityAction call in calls.ToArray()) call(); }
     }
 
@@ -74,10 +73,7 @@ namespace UnityEngine.UI
         public string text { get; set; } = string.Empty;
     }
 
-    public class Selectable : Behaviour
-    {
-        public bool interactable { get; set; } = true;
-    }
+    public class Selectable : Behaviour { }
 
     public class Button : Selectable
     {
