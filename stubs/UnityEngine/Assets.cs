@@ -52,9 +52,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A prefab file: {"name", "active", "layer", "position", "rotation", "scale", "components":
-    /// {"Type": {"member": value}}, "children": [...]}. A string given to an object member is a path
-    /// in the prefab ("" for its root), or the name of a new blank Material.
+    /// A prefab file: {"name", "components": {"Type": {"member": value}}, "children": [...]}. Values
+    /// are numbers, strings and booleans; a string given to an object member is a path in the
+    /// prefab ("" for its root), or the name of a new blank Material.
     /// </summary>
     static class Prefab
     {
@@ -74,14 +74,9 @@ namespace UnityEngine
         static void Build(GameObject g, JsonElement e, List<KeyValuePair<Component, JsonElement>> members)
         {
             if (e.TryGetProperty("name", out JsonElement n)) g.name = n.GetString();
-            if (e.TryGetProperty("active", out JsonElement a)) g.selfActive = a.GetBoolean();
-            if (e.TryGetProperty("layer", out JsonElement l)) g.layer = l.GetInt32();
             if (e.TryGetProperty("components", out JsonElement cs))
                 foreach (JsonProperty c in cs.EnumerateObject())
                     members.Add(new KeyValuePair<Component, JsonElement>(g.AddComponent(TypeNamed(c.Name)), c.Value));
-            if (e.TryGetProperty("position", out JsonElement p)) g.transform.localPosition = (Vector3)Value(p, typeof(Vector3), null);
-            if (e.TryGetProperty("rotation", out JsonElement r)) g.transform.localRotation = Quaternion.Euler((Vector3)Value(r, typeof(Vector3), null));
-            if (e.TryGetProperty("scale", out JsonElement s)) g.transform.localScale = (Vector3)Value(s, typeof(Vector3), null);
             if (e.TryGetProperty("children", out JsonElement children))
             {
                 foreach (JsonElement child in children.EnumerateArray())
@@ -126,10 +121,6 @@ namespace UnityEngine
         {
             if (type == typeof(string)) return e.GetString();
             if (type == typeof(bool)) return e.GetBoolean();
-            if (type.IsEnum) return Enum.Parse(type, e.GetString());
-            if (type == typeof(Vector3)) return new Vector3(e[0].GetSingle(), e[1].GetSingle(), e[2].GetSingle());
-            if (type == typeof(Vector2)) return new Vector2(e[0].GetSingle(), e[1].GetSingle());
-            if (type == typeof(Color)) return new Color(e[0].GetSingle(), e[1].GetSingle(), e[2].GetSingle(), e[3].GetSingle());
             if (type.IsPrimitive) return Convert.ChangeType(e.GetDouble(), type);
             if (type == typeof(Material)) return new Material { name = e.GetString() };
             if (typeof(Object).IsAssignableFrom(type))
@@ -138,19 +129,6 @@ namespace UnityEngine
                 Transform t = path.Length == 0 ? root.transform : root.transform.Find(path);
                 if (t == null) throw new ArgumentException("No object " + path + " in prefab " + root.name);
                 return type == typeof(GameObject) ? (object)t.gameObject : t.gameObject.GetComponent(type);
-            }
-            if (type.IsArray)
-            {
-                Array array = Array.CreateInstance(type.GetElementType(), e.GetArrayLength());
-                int i = 0;
-                foreach (JsonElement item in e.EnumerateArray()) array.SetValue(Value(item, type.GetElementType(), root), i++);
-                return array;
-            }
-            if (typeof(IList).IsAssignableFrom(type))
-            {
-                IList list = (IList)Activator.CreateInstance(type);
-                foreach (JsonElement item in e.EnumerateArray()) list.Add(Value(item, type.GetGenericArguments()[0], root));
-                return list;
             }
             throw new ArgumentException("Cannot read a " + type.Name + " from a prefab");
         }
@@ -179,7 +157,7 @@ namespace UnityEngine
 
         static GameObject Copy(GameObject source, Dictionary<Object, Object> map, List<Component> copies)
         {
-            GameObject g = new GameObject(source.name) { layer = source.layer, tag = source.tag };
+            GameObject g = new GameObject(source.name) { layer = source.layer };
             g.selfActive = source.selfActive;
             if (source.transform is RectTransform) g.MakeRectTransform();
             g.transform.CopyPose(source.transform);

@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine's Transform and RectTransform: a plain hierarchy of local
 // position, rotation and scale, written from what the scripts call, not Unity's code.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -95,8 +94,6 @@ namespace UnityEngine
         }
 
         public Transform FindChild(string name) { return Find(name); }
-
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         internal virtual void CopyPose(Transform other)
         {
