@@ -70,7 +70,7 @@ namespace UnityEngine
                 if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "Update");
             RunInvokes();
             foreach (MonoBehaviour b in Running())
-                if (b.isActiveAndEnabled && !b.destroyed && Find(b.GetType(), "OnGUI") != null) Call(b, "OnGUI");
+                if (b.isActiveAndEnabled && !b.destroyed) Call(b, "OnGUI");
             Event.current = new Event { type = EventType.Repaint };
             Input.EndFrame();
             foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
