@@ -250,11 +250,11 @@ public class Garage : SDKComponent {
 	void ChangeColor(NotificationCenter.Notification note){
 		// A locked paint can still be previewed. Only an unlocked one is stored in temppaint,
 		// where CheckCarSurface reverts to it later.
+		if(((ItemBuyButton)note.sender).data.isunlcok)
+			GetNowCar().temppaint=((ItemBuyButton)note.sender).data;
 		if(GetNowCar().nowpaint!=((ItemBuyButton)note.sender).data)
 		{
 			MasterAudio.PlaySound("Paint", 1);
-			if(((ItemBuyButton)note.sender).data.isunlcok)
-			GetNowCar().temppaint=((ItemBuyButton)note.sender).data;
             GetNowCar().nowpaint=((ItemBuyButton)note.sender).data;
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
 		}
@@ -263,11 +263,11 @@ public class Garage : SDKComponent {
 	void ChangeWheel(NotificationCenter.Notification note){
 		// Wheels follow the same rule: a locked wheel is previewed but tempwheel keeps the last
 		// unlocked one.
+		if(((ItemBuyButton)note.sender).data.isunlcok)
+			GetNowCar().tempwheel = ((ItemBuyButton)note.sender).data;
 		if(GetNowCar().nowwheel!=((ItemBuyButton)note.sender).data)
 		{
 			MasterAudio.PlaySound("WheelUpdate", 1);
-			if(((ItemBuyButton)note.sender).data.isunlcok)
-			GetNowCar().tempwheel = ((ItemBuyButton)note.sender).data;
 			GetNowCar().nowwheel =((ItemBuyButton)note.sender).data;
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
 		}

@@ -177,7 +177,7 @@ public class GarageTests : Game
     }
 
     [Fact]
-    public void LockedPaintPreviewRevertsOnPlay()
+    public void LockedPreviewRevertsOnPlayToTheLastBought()
     {
         Open("Garage");
         Run("click PaintTab");
@@ -187,6 +187,10 @@ public class GarageTests : Game
         Run("click Play");
         Assert.Equal("car1_paint1", G.GetNowCar().nowpaint.Key);
         Assert.Equal("red", Tex(0));
+        Run("drag PaintScroller 1", "frames 1", "click WatchAdToUnlockItem/Buy", "frames 1", "drag PaintScroller 2", "frames 1");
+        Run("click WheelTab", "drag WheelScroller 1", "frames 1", "click WatchAdToUnlockItem/Buy", "frames 1", "click Play");
+        Assert.Equal("blue", Tex(0));
+        Assert.Equal("car1_wheel2", G.GetNowCar().tempwheel.Key);
         Assert.Empty(Host.Exceptions);
     }
 
