@@ -27,7 +27,7 @@ public static class Commands
                 case "hold": Host.HoldButton(w[1]); break;
                 case "release": Host.ReleaseButton(w[1]); break;
                 case "drag": Get<EnhancedUI.EnhancedScroller.EnhancedScroller>(Find(w[1])).Drag(int.Parse(w[2])); break;
-                case "send": Host.Send(Find(w[1]), w[2], w.Length > 3 ? Get<Collider>(Find(w[3])) : null); break;
+                case "send": Send(Find(w[1]), w[2], w.Length > 3 ? Get<Collider>(Find(w[3])) : null); break;
                 case "gui": Gui(w); break;
                 case "set": Set(Find(w[1]), w[2], string.Join(" ", w.Skip(3))); break;
                 case "menu": Menu(Find(w[1]), string.Join(" ", w.Skip(2))); break;
@@ -69,10 +69,22 @@ public static class Commands
         return value;
     }
 
-    /// <summary>A tap: the object's Button, Toggle or pointer-up handler.</summary>
+    /// <summary>Only the engine's own messages: the game's methods are not the player's to call.</summary>
+    static void Send(GameObject g, string message, Collider other)
+    {
+        if (!EngineMessages.Contains(message)) throw new ArgumentException(message + " is not an engine message");
+        Host.Send(g, message, other);
+    }
+
+    static readonly string[] EngineMessages = { "OnTriggerEnter", "OnTriggerExit", "OnBecameVisible", "OnBecameInvisible", "OnDrawGizmos" };
+
+    /// <summary>Active and not scaled to zero: what the player sees and can tap.</summary>
+    static bool Shown(GameObject g) { return g.activeInHierarchy && g.transform.lossyScale.x != 0 && g.transform.lossyScale.y != 0; }
+
+    /// <summary>A tap on a shown object: its Button, Toggle or pointer-up handler.</summary>
     public static void Click(GameObject g)
     {
-        if (!g.activeInHierarchy) throw new ArgumentException(g.name + " is not shown");
+        if (!Shown(g)) throw new ArgumentException(g.name + " is not shown");
         if (g.GetComponent<Button>() is Button b) b.onClick.Invoke();
         else if (g.GetComponent<Toggle>() is Toggle t) t.isOn = !t.isOn;
         else Get<IPointerUpHandler>(g).OnPointerUp(new PointerEventData());
@@ -173,7 +185,7 @@ public static class Commands
         foreach (GameObject g in Host.SceneObjects())
         {
             Text t = g.GetComponent<Text>();
-            if (t != null && t.enabled && g.activeInHierarchy && g.transform.lossyScale.x != 0 && g.transform.lossyScale.y != 0)
+            if (t != null && t.enabled && Shown(g))
                 Console.WriteLine(PathOf(g.transform) + ": " + t.text.Replace("\n", " "));
         }
     }

@@ -119,10 +119,13 @@ public class DashboardTests : Game
     {
         Open("ingameDay");
         SoundsStmosphere c = Get<SoundsStmosphere>("Crowd");
-        Run("send Crowd PlayRandomGetOffSounds", "send Crowd PlayRandomGetOffSounds", "frames 90");
+        c.PlayRandomGetOffSounds();
+        c.PlayRandomGetOffSounds();
+        Run("frames 90");
         Assert.Equal(2, c.useGetOffBusSounds.Count);
         AudioSource left = c.getOffBusSounds.Single();
-        Run("send Crowd OpenBusDoor", "send Crowd PlayRandomGetOffSounds");
+        c.OpenBusDoor();
+        c.PlayRandomGetOffSounds();
         Assert.True(left.isPlaying);
         Run("frames 90");
         Assert.Single(c.useGetOffBusSounds);

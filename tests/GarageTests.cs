@@ -88,7 +88,7 @@ public class GarageTests : Game
         Assert.Equal(3000, User.money);
         Assert.True(G.cars[1].isunlcok);
         Assert.False(Shown("CarLock"));
-        Run("drag CarScroller 2", "click CarLock/CashBuy");
+        Run("drag CarScroller 2", "frames 20", "click CarLock/CashBuy");
         Assert.Equal(3000, User.money);
         Assert.False(G.cars[2].isunlcok);
         Assert.StartsWith("Not enough cash!", Msg("InfoWindows"));
@@ -130,7 +130,7 @@ public class GarageTests : Game
     public void RealMoneyUnpaidChangesNothing()
     {
         Open("Garage");
-        Run("click FullyUpgrade", "drag CarScroller 1", "click RealMoneyBuy", "click FullyUpgrade");
+        Run("click FullyUpgrade", "drag CarScroller 1", "frames 20", "click RealMoneyBuy", "click FullyUpgrade", "send Garage BuySucceeded");
         Assert.Equal(2, Host.Log.Count(l => l.StartsWith("Billing")));
         Assert.True(Logged("Billing com.game.car1.upgrade: not paid"));
         Assert.True(Logged("Billing com.game.car2: not paid"));
@@ -144,7 +144,7 @@ public class GarageTests : Game
     {
         Open("Garage");
         SDKManager.Instance().AnswerPaid(true);
-        Run("click FullyUpgrade", "drag CarScroller 1", "click RealMoneyBuy", "frames 20");
+        Run("click FullyUpgrade", "drag CarScroller 1", "frames 20", "click RealMoneyBuy", "frames 20");
         Assert.Equal(1, G.cars[0].currentLevel);
         Assert.True(G.cars[1].isunlcok);
         Assert.True(G.cars[1].paint_list.All(p => p.isunlcok) && G.cars[1].wheel_list.All(w => w.isunlcok));
@@ -242,7 +242,7 @@ public class GarageTests : Game
     public void GiftCarClaimAndReward()
     {
         Open("Garage");
-        Run("drag CarScroller 6", "click ClaimCar");
+        Run("drag CarScroller 6", "frames 20", "click ClaimCar");
         Assert.True(Find("WidgetManager/FirstPuechasePanel").activeSelf);
         G.firstPurchaseReward();
         Run("frames 20");

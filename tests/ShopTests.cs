@@ -121,11 +121,12 @@ public class ShopTests : Game
     [Fact]
     public void HelpShowsAndLeadsToCoverOrLevelSelect()
     {
+        PlayerPrefs.SetInt("ShowGarageTip", 1);
         Open("Garage", 20);
         Assert.True(Shown("Canvas/Help"));
         Run("click Canvas/Help/HelpBack", "frames 121");
         Assert.Equal("Cover", Application.loadedLevelName);
-        Open("Garage");
+        Open("Garage", 20);
         Run("click Canvas/Help/HelpLevel", "frames 121");
         Assert.Equal("LevelSelect", Application.loadedLevelName);
         Assert.Empty(Host.Exceptions);

@@ -169,7 +169,9 @@ public class StopTests : Game
         Start();
         Park(1);
         List<DancePeople> l = M(1).getInList.ToList();
-        Run("frames 30", "click Skip", "send Stop1/ParkArea NextPeople", "frames 1");
+        Run("frames 30", "click Skip");
+        Host.Send(Find("Stop1/ParkArea"), "NextPeople");
+        Run("frames 1");
         Assert.All(l, p => Assert.True(!p.walkToTarget && p.transform.localScale == Vector3.zero && p.transform.position == P("Bus/Door")));
         Assert.Equal("PI", n);
         Run("frames 120", "set Bus position 0,0,50");
