@@ -18,6 +18,7 @@ public static class Scenes
     {
         Host.RegisterScene("Garage", Garage);
         Host.RegisterScene("ingameDay", InGameDay);
+        foreach (string empty in new[] { "Cover", "LevelSelect", "Loading" }) Host.RegisterScene(empty, () => { });
     }
 
     static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)

@@ -10,6 +10,7 @@ public class Loading
 
     public static void LoadScene(string sceneName, string loadingSceneName)
     {
+        ChangeScene.lastSceneName = Application.loadedLevelName;
         Application.LoadLevel(loadingSceneName);
         DOVirtual.DelayedCall(loadingTime, () => Application.LoadLevel(sceneName));
     }

@@ -11,6 +11,7 @@ public abstract class Game
     protected Game()
     {
         Host.Reset();
+        ChangeScene.lastSceneName = string.Empty;
         Scenes.Register();
     }
 

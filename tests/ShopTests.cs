@@ -60,22 +60,20 @@ public class ShopTests : Game
     [Fact]
     public void ShopBackReturnsToTheLastScene()
     {
-        OpenShop();
-        ChangeScene.lastSceneName = "Garage";
-        Run("click " + P + "ShopBack", "frames 1");
+        Open("Garage", 121);
+        ModeInfo.GetSington().isFreeMode = true;
+        Run("click Play", "frames 61", "click TopBar/RemoveAds", "frames 20", "click " + P + "ShopBack", "frames 1");
         Assert.Equal("Loading", Application.loadedLevelName);
         Run("frames 60");
         Assert.Equal("Garage", Application.loadedLevelName);
-        Run("click TopBar/RemoveAds");
-        ChangeScene.lastSceneName = "Cover";
-        Run("click " + P + "ShopBack", "frames 115");
+        Run("click TopBar/RemoveAds", "frames 20", "click " + P + "ShopBack", "frames 100");
         Assert.Equal("Garage", Application.loadedLevelName);
         int m = User.money;
         Get<Shop>(S).GainCoin(300);
         Assert.Equal(m + 300, User.money);
         Assert.True(Get<AudioSource>("MasterAudio/Buy").isPlaying);
-        Run("frames 6");
-        Assert.Equal("Cover", Application.loadedLevelName);
+        Run("frames 21");
+        Assert.Equal("ingameDay", Application.loadedLevelName);
         Assert.Empty(Host.Exceptions);
     }
 

@@ -138,7 +138,11 @@ namespace UnityEngine
             if (!ReferenceEquals(obj, null) && !destroyQueue.Contains(obj)) destroyQueue.Add(obj);
         }
 
-        internal static void RequestLevel(string name) { pendingLevel = name; }
+        internal static void RequestLevel(string name)
+        {
+            if (builders.ContainsKey(name)) pendingLevel = name;
+            else Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not in the build settings");
+        }
 
         static IEnumerable<MonoBehaviour> Running()
         {
