@@ -141,6 +141,11 @@ public static class Scenes
             shop.itemsTempAddCoinCount.Add(new[] { 1500, 4000, 10000, 25000, 55000, 150000 }[i - 1]);
             shop.cashButtonsIcons.Add(Icon("paint"));
         }
+        // The editor's menu items, run on the open panel: the saved scene keeps what they filled in.
+        shopPanel.gameObject.SetActive(true);
+        shop.GetCashButtons();
+        shop.FillInfos();
+        shopPanel.gameObject.SetActive(false);
         Tween(Label("ShopOpen", shopPanel, "Shop is open").gameObject, "IsShopPanelOpen", true);
         Tween(Label("ShopComment", shopPanel, "Watch out: cash buys bus upgrades!").gameObject, "LittleShopComment", true);
         Btn("ShopBack", shopPanel, shop.Back);
@@ -181,11 +186,6 @@ public static class Scenes
         garage.maxLevelValue = 1;
         garage.unlockEveryThing = true;
 
-        Transform prices = Obj("Prices", canvas).transform;
-        garage.carNeedMoney = Label("CarPrice", prices);
-        garage.CarNeedRealMoneyText = Label("CarRealPrice", prices);
-        garage.upgradeNeedMoney = Label("UpgradePrice", prices);
-        garage.fullyUpgradeNeedRealMoneyText = Label("FullyUpgradePrice", prices);
         garage.speedInfo = Slot("SpeedBar", canvas);
         garage.handingInfo = Slot("HandlingBar", canvas);
         garage.levelInfo = Slot("LevelBar", canvas);
@@ -201,8 +201,11 @@ public static class Scenes
         garage.claimCarButton = Btn("ClaimCar", carLock.transform, garage.OnGiftCarClaim);
         GameObject upgrade = Obj("UpgradePanel", canvas);
         Tween(upgrade, "Upgrade");
-        Btn("Upgrade", upgrade.transform, garage.UPgradeCar);
-        Btn("FullyUpgrade", upgrade.transform, garage.OnFullyUpgrade);
+        // Each price sits on the button it prices, so it hides with it.
+        garage.carNeedMoney = Label("CarPrice", garage.cashBuyCarButton.transform);
+        garage.CarNeedRealMoneyText = Label("CarRealPrice", garage.realMoneyBuyCarButton.transform);
+        garage.upgradeNeedMoney = Label("UpgradePrice", Btn("Upgrade", upgrade.transform, garage.UPgradeCar).transform);
+        garage.fullyUpgradeNeedRealMoneyText = Label("FullyUpgradePrice", Btn("FullyUpgrade", upgrade.transform, garage.OnFullyUpgrade).transform);
         Btn("Play", canvas, garage.Play);
         Btn("Back", canvas, garage.OnBack);
         garage.FirstPurchaseButton = GameObject.Find("TopBar/FirstPurchase");
@@ -342,6 +345,7 @@ public static class Scenes
         SoundsStmosphere crowd = Add<SoundsStmosphere>(Obj("Crowd"));
         crowd.humanSounds = Sound("Voices", crowd.transform, 10);
         crowd.humanSounds.loop = true;
+        crowd.humanSounds.Play(); // plays on awake
         crowd.humanSounds.volume = 0;
         crowd.doorOpenHumanSoundVolume = 0.8f;
         crowd.soundVolumeLerpSpeed = 2;

@@ -106,7 +106,7 @@ public class DashboardTests : Game
         Open("ingameDay");
         SoundsStmosphere c = Get<SoundsStmosphere>("Crowd");
         Run("set Bus position 0,0,0", "send Stop1/ParkArea/Center OnTriggerEnter Bus/ParkCube", "frames 300");
-        Assert.True(c.isDoorOpen && c.humanSounds.volume > 0.75f);
+        Assert.True(c.isDoorOpen && c.humanSounds.isPlaying && c.humanSounds.volume > 0.75f);
         Run("frames 300");
         Assert.True(Logged("CloseBusDoor"));
         Assert.Single(Host.Log.Where(l => l.StartsWith("PlayRandomGetOnSounds")));

@@ -70,6 +70,7 @@ public class GarageTests : Game
         Assert.Equal(115f / 140, Fill("SpeedBar"), 3);
         Assert.True(Shown("CarLock"));
         Assert.True(Shown("CarLock/ClaimCar"));
+        Assert.False(Shown("CarRealPrice"));
         Assert.False(Find("CarLock/CashBuy").activeSelf);
         Run("drag CarScroller 1", "frames 20");
         Assert.Equal("$1.99", T("CarRealPrice"));

@@ -12,10 +12,9 @@ public class ShopTests : Game
     static void OpenShop() { Open("Garage"); Run("click TopBar/RemoveAds", "frames 20"); }
 
     [Fact]
-    public void CashButtonsAreFilledInOrderAndBillTheirKey()
+    public void ShopOpensFilledInOrderAndEachButtonBillsItsKey()
     {
         OpenShop();
-        Run("menu " + S + " GetCashButtons", "menu " + S + " FillInfos");
         Assert.Equal(new[] { "2000", "1500", "$0.99" }, new[] { Txt(P + "Cash1/Coins"), Txt(P + "Cash1/ShownCoins"), Txt(P + "Cash1/Price") });
         Assert.Equal("$49.99", Txt(P + "Cash6/Price"));
         Assert.Equal("paint", Get<Image>(P + "Cash2/Icon").sprite.name);
