@@ -79,7 +79,7 @@ public static class Commands
     static readonly string[] EngineMessages = { "OnTriggerEnter", "OnTriggerExit", "OnBecameVisible", "OnBecameInvisible", "OnDrawGizmos" };
 
     /// <summary>Active and not scaled to zero: what the player sees and can tap.</summary>
-    static bool Shown(GameObject g) { return g.activeInHierarchy && g.transform.lossyScale.x != 0 && g.transform.lossyScale.y != 0; }
+    public static bool Shown(GameObject g) { return g.activeInHierarchy && g.transform.lossyScale.x != 0 && g.transform.lossyScale.y != 0; }
 
     /// <summary>A tap on a shown object: its Button, Toggle or pointer-up handler.</summary>
     public static void Click(GameObject g)

@@ -31,5 +31,5 @@ public abstract class Game
     protected static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
     protected static GameDataEditor.GDEUserDataData User { get { return Main.Sington().GetUserData(); } }
     protected static bool Logged(string text) { return Host.Log.Any(l => l.Contains(text)); }
-    protected static bool Shown(string path) { return Find(path).activeInHierarchy && Find(path).transform.lossyScale.x > 0; }
+    protected static bool Shown(string path) { return Commands.Shown(Find(path)); }
 }
