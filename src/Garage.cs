@@ -125,6 +125,10 @@ public class Garage : SDKComponent {
 
 
 
+		// The lock panel starts hidden with the flag false. FreashPage only tweens when the flag
+		// changes, so the two must stay in step.
+		isnowPageLock = false;
+		UITween.SetTweenHide("CarLock");
         FreashPage();
 
         // The daily bonus opens two seconds after the screen starts, and only on the day's first
@@ -138,11 +142,6 @@ public class Garage : SDKComponent {
             }
 
         });
-
-		// The lock panel starts hidden with the flag false. FreashPage only tweens when the flag
-		// changes, so the two must stay in step.
-		isnowPageLock = false;
-		UITween.SetTweenHide("CarLock");
 
         // Scrolling to the saved car waits one second.
         DOVirtual.DelayedCall(1, () =>

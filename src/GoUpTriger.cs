@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Boarding trigger. V rides the car and C gets off, each after a one-second fade. havePeople
-/// tracks any collider inside the trigger.
+/// Boarding trigger. While havePeople (any collider inside the trigger) is set, V rides the car and
+/// C gets off, each after a one-second fade.
 /// </summary>
 public class GoUpTriger : MonoBehaviour {
 	public GameObject car;
@@ -15,12 +15,12 @@ public class GoUpTriger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetKeyDown(KeyCode.V))
+		if(havePeople && Input.GetKeyDown(KeyCode.V))
 		{
 			FadeEffect.DoFade(1f,this.gameObject,"DoRide",0);
 			MasterAudio.PlaySound("Ride", 1);
 		}
-		if(Input.GetKeyDown(KeyCode.C))
+		if(havePeople && Input.GetKeyDown(KeyCode.C))
 		{
 			FadeEffect.DoFade(1f,this.gameObject,"DoUnRide",0);
 			MasterAudio.PlaySound("Ride", 1);

@@ -27,6 +27,7 @@ public class PagePoint1 : MonoBehaviour
             if (points[i] != null)
                 Destroy(points[i].gameObject);
         }
+        points.Clear();
 
 
         // One dot per page.

@@ -4,7 +4,7 @@ public class ParkTriger : MonoBehaviour
 {
     /// <summary>
     /// Counts the "ParkCube" colliders currently inside. target is the last one entered and is
-    /// cleared on any exit, even if others remain.
+    /// cleared once the last one exits.
     /// </summary>
     public int hitCount;
     public Transform target;
@@ -22,7 +22,7 @@ public class ParkTriger : MonoBehaviour
         if (other.gameObject.name == "ParkCube")
         {
             hitCount--;
-            target =null;
+            if (hitCount == 0) target =null;
         }
     }
 }

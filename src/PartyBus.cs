@@ -73,6 +73,7 @@ public class PartyBus : MonoBehaviour
             bodyInstance.SetTexture("_MainTex", tex2);
             wheelInstance = wheel;
             string key2 = cardata.nowwheel.resouce;
+            wheelList = new List<GameDataEditor.GDEItemData>();
             wheelList.AddRange(cardata.wheel_list);
 
             if (isBarrier)

@@ -12,13 +12,14 @@ public class RideTriger : MonoBehaviour
 
     void Update()
     {
-        // V gets in and C gets out. Each fades first, then calls the named method.
-        if (Input.GetKeyDown(KeyCode.V))
+        // With someone inside the trigger, V gets in and C gets out. Each fades first, then calls
+        // the named method.
+        if (havePeople && Input.GetKeyDown(KeyCode.V))
         {
             FadeEffect.DoFade(1, gameObject, "DoRide");
             MasterAudio.PlaySound("Ride");
         }
-        if (Input.GetKeyDown(KeyCode.C))
+        if (havePeople && Input.GetKeyDown(KeyCode.C))
         {
             FadeEffect.DoFade(1, gameObject, "DoUnRide");
             MasterAudio.PlaySound("Ride");

@@ -87,6 +87,8 @@ public class TextChangeAnimation : MonoBehaviour {
             startTime = GetTime();
             if (time > 0)
                 this.changeTime = time;
+            if (isspeed)
+                this.isSpeedIncrease = true;
             // Abs keeps MoveTowards stepping toward the target.
             this.speed = Mathf.Abs(speed);
             this.startNum = currentNum;
@@ -253,8 +255,8 @@ public class TextChangeAnimation : MonoBehaviour {
         for (int i = dotIndex - 1; i >= 0; i--)
         {
             count++;
-            // The i != 0 check avoids a leading separator, e.g. "123456" gives "123,456".
-            if (count % targetSeparatedCount == 0 && count != 0 && i != 0)
+            // The i != 0 and minus checks avoid a leading separator, e.g. "123456" gives "123,456".
+            if (count % targetSeparatedCount == 0 && count != 0 && i != 0 && targetString[i - 1] != '-')
             {
                 enNumberStr = enNumberStr.Insert(i, targetSeparatedString);
             }

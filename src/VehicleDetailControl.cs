@@ -125,7 +125,7 @@ public class VehicleDetailControl : MonoBehaviour{
         }
         // The horn loops while held. Releasing only clears loop, so the current play runs to the
         // end of the clip instead of cutting off.
-        if (hornButton != null)
+        if (hornButton != null && NowCarHorn != null)
         {
             if (isHornButtonDown)
             {

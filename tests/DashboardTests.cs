@@ -62,6 +62,15 @@ public class DashboardTests : Game
         Assert.Empty(Host.Exceptions);
     }
     [Fact]
+    public void DashboardWithoutHornsStillTurnsTheWheel()
+    {
+        Open("ingameDay");
+        Get<VehicleDetailControl>("Dashboard").carHorns = new AudioSource[0];
+        Run("set Bus SteeringWheenAngleDegree 20", "click Dashboard/HornDown", "frames 30");
+        Assert.Equal(345f, Find("Dashboard/SteeringWheel").transform.localRotation.eulerAngles.z, 1);
+        Assert.Empty(Host.Exceptions);
+    }
+    [Fact]
     public void RpmCappedWhileReversing()
     {
         Open("ingameDay");

@@ -99,6 +99,7 @@ public class DataTests : Game
         R(Relative(.8f, .3f), .8f, .8f);
         R(Relative(-1, 3), 0, 1);
         R(NonLinear(2, 5), 1, 1);
+        R(Absolute(5, 8), 5, 8);
         var a = new CurvyRange(RangeMode.Absolute, -2, 50);
         a.Validate(30);
         R(a, 0, 30);

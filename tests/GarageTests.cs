@@ -220,7 +220,11 @@ public class GarageTests : Game
     public void PlaySavesCarAndOpensLevelSelect()
     {
         Open("Garage");
-        Run("drag CarScroller 1", "click CashBuy", "click Play");
+        Run("drag CarScroller 1", "frames 20", "click Play");
+        Assert.Equal("car2", User.nowcar);
+        Open("Garage", 20);
+        Assert.True(Shown("CarLock"));
+        Run("click CashBuy", "click Play");
         Assert.Equal("car2", User.nowcar);
         Assert.True(Find("WidgetManager/LevelSelectPanel").activeSelf);
         Assert.Empty(Host.Exceptions);

@@ -24,6 +24,13 @@ public class ScenePartTests : Game
         NotificationCenter.DefaultCenter.AddObserver(o, "RideCar");
         NotificationCenter.DefaultCenter.AddObserver(o, "UnRideCar");
         VehicleController v = Get<VehicleController>("Bus");
+        RideTriger r = Get<RideTriger>("RideTrigger");
+        GoUpTriger g = Get<GoUpTriger>("GoUpTrigger");
+        Run("key V", "frames 65");
+        Assert.False(v.isCanUse);
+        Assert.Empty(o.N);
+        Run("send RideTrigger OnTriggerEnter Bus/ParkCube", "send GoUpTrigger OnTriggerEnter Bus/ParkCube");
+        Assert.True(r.havePeople && g.havePeople);
         Run("key V", "frames 30");
         Assert.True(Get<UnityEngine.UI.Image>("FadeEffect").color.a > 0.4f);
         Assert.True(Find("MasterAudio/Ride").GetComponent<AudioSource>().isPlaying);
@@ -38,12 +45,11 @@ public class ScenePartTests : Game
         Run("key C", "frames 65");
         Assert.False(v.isCanUse);
         Assert.Equal(new[] { "UnRideCar", "UnRideCar" }, o.N.Select(n => n.name));
-        RideTriger r = Get<RideTriger>("RideTrigger");
-        GoUpTriger g = Get<GoUpTriger>("GoUpTrigger");
-        Run("send RideTrigger OnTriggerEnter Bus/ParkCube", "send GoUpTrigger OnTriggerEnter Bus/ParkCube");
-        Assert.True(r.havePeople && g.havePeople);
         Run("send RideTrigger OnTriggerExit Bus/ParkCube", "send GoUpTrigger OnTriggerExit Bus/ParkCube");
         Assert.False(r.havePeople || g.havePeople);
+        Run("key V", "frames 65");
+        Assert.False(v.isCanUse);
+        Assert.Equal(2, o.N.Count);
         Assert.Empty(Host.Exceptions);
     }
 

@@ -189,6 +189,11 @@ public class ShopTests : Game
         Assert.Equal(new[] { "wheel1", "paint", "paint" }, new[] { D(0), D(1), D(2) });
         Run("set Canvas/Pages nowPage 2", "frames 1");
         Assert.Equal(new[] { "paint", "paint", "wheel1" }, new[] { D(0), D(1), D(2) });
+        Run("set Canvas/Pages maxPage 2", "set Canvas/Pages nowPage 1");
+        Get<PagePoint1>("Canvas/PageDots").Creat();
+        Run("frames 1");
+        Assert.Equal(2, Find("Canvas/PageDots").transform.childCount);
+        Assert.Equal(new[] { "paint", "wheel1" }, new[] { D(0), D(1) });
         Assert.Empty(Host.Exceptions);
     }
 }

@@ -65,6 +65,22 @@ public class StopTests : Game
     }
 
     [Fact]
+    public void OneOfTwoCubesLeavingKeepsTheHold()
+    {
+        Start();
+        GameObject centre = Find("Stop1/ParkArea/Center");
+        Collider bus = Get<Collider>("Bus/ParkCube");
+        GameObject back = new GameObject("ParkCube");
+        back.transform.parent = Find("Bus").transform;
+        Host.Send(centre, "OnTriggerEnter", back.AddComponent<Collider>());
+        Host.Send(centre, "OnTriggerEnter", bus);
+        Host.Send(centre, "OnTriggerExit", back.GetComponent<Collider>());
+        Run("frames 121");
+        Assert.Equal("P", n);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
     public void SideSpeedOrHeadingResetsTheTime()
     {
         Start();

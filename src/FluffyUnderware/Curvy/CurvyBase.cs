@@ -167,11 +167,12 @@ namespace FluffyUnderware.Curvy {
         public void Validate()
         {
             // The last step raises To to From, so Length is never negative. For example,
-            // Relative(0.8, 0.3) becomes 0.8..0.8 with Length 0.
+            // Relative(0.8, 0.3) becomes 0.8..0.8 with Length 0. An absolute To is capped only once
+            // a max distance is assigned.
             if (From < 0) From = 0;
             if (Mode == RangeMode.Absolute)
             {
-                if (To > MaxDistance) To = MaxDistance;
+                if (MaxDistance > 0 && To > MaxDistance) To = MaxDistance;
             }
             else
             {
@@ -199,8 +200,8 @@ namespace FluffyUnderware.Curvy {
 
         public override int GetHashCode()
         {
-            // The hash uses the same three fields that Equals compares.
-            return new { a = Mode,b = From,c = To}.GetHashCode();
+            // From and To only match approximately, so the hash uses the mode alone.
+            return Mode.GetHashCode();
         }
 
     }
