@@ -19,7 +19,6 @@ public class BusParkMission : MonoBehaviour
     [SerializeField]
     bool detect;
     public List<DancePeople> getInList = new List<DancePeople>();
-    static System.Comparison<DancePeople> eq;
     void Start ()
     {
     }
@@ -55,11 +54,7 @@ public class BusParkMission : MonoBehaviour
 
     public GameObject InstantiateMissionPoint(TransformInfo targetInfo, GameObject targetPrefab)
     {
-        GameObject needObject = null;
-        if (needObject == null)
-        {
-            needObject = GameObject.Instantiate(targetPrefab);
-        }
+        GameObject needObject = GameObject.Instantiate(targetPrefab);
 
 
         // Parented to this object's parent, so passengers outlive this mission when it is

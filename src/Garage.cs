@@ -76,7 +76,7 @@ public class Garage : SDKComponent {
             GameDataEditor.GDECarData par;
             // One record per key in the "Car" schema. Each record's paint and wheel are reset to
             // the last unlocked choice before it joins the list.
-            GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom<string, object, GameDataEditor.GDECarData>(allKeysOfSchema[i], out par);
+            GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(allKeysOfSchema[i], out par);
             CheckCarSurface(par);
             cars.Add(par);
         }
@@ -191,7 +191,7 @@ public class Garage : SDKComponent {
         // is open, the tip is skipped this time and may show on a later visit.
         if (wSingleton<milaTor.Widget.WidgetManager>.Instance.nowStackSize == 0)
         {
-            GameObject tipobj = (GameObject)Instantiate(Resources.Load("Garage_Tip"));
+            Instantiate(Resources.Load("Garage_Tip"));
             PlayerPrefs.SetInt("ShowGarageTip", PlayerPrefs.GetInt("ShowGarageTip", 0) + 1);
         }
     }

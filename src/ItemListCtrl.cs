@@ -30,7 +30,7 @@ public class ItemListCtrl : MonoBehaviour {
             list = new List<GameObject>();
             for (int i = 0; i < datas.Count; i++)
             {
-                GameObject newobj = Instantiate(copyobj) as GameObject;
+                GameObject newobj = Instantiate(copyobj);
                 newobj.transform.SetParent(plane);
                 newobj.transform.localScale = copyobj.transform.localScale;
                 newobj.SetActive(true);

@@ -69,7 +69,7 @@ public class SoundsStmosphere : MonoBehaviour {
         Debug.Log ("PlayRandomGetOnSounds"+Time.time);
         PlayRandomSoundInList(ref getOnBusSounds,ref useGetOnBusSounds);
         DOVirtual.DelayedCall(Random.Range(randomGetOnSoundInterval.x, randomGetOnSoundInterval.y),
-            (TweenCallback)(()=> { PlayRandomSoundInList(ref getOnBusSounds, ref useGetOnBusSounds); }));
+            ()=> { PlayRandomSoundInList(ref getOnBusSounds, ref useGetOnBusSounds); });
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ public class SoundsStmosphere : MonoBehaviour {
         hasPlayGetOffSound=true;
         PlayRandomSoundInList(ref getOffBusSounds, ref useGetOffBusSounds);
         DOVirtual.DelayedCall(Random.Range(randomGetOnSoundInterval.x, randomGetOnSoundInterval.y),
-            (TweenCallback)(() => { PlayRandomSoundInList(ref getOffBusSounds, ref useGetOffBusSounds); }));
+            () => { PlayRandomSoundInList(ref getOffBusSounds, ref useGetOffBusSounds); });
     }
 
     public void OpenBusDoor()

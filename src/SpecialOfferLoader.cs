@@ -31,9 +31,9 @@ public class SpecialOfferLoader : MonoBehaviour {
     [ContextMenu("ShowSpecialOffer")]
     public void ShowSpecialOffer()
     {
-        specialOfferItem = GameObject.Instantiate(specialOfferStoreItemPrefab) as GameObject;
-        var tempSpecialOfferRectTransform = specialOfferItem.gameObject.GetComponent<RectTransform>() as RectTransform;
-        var tempLoaderRectTransform = this.gameObject.GetComponent<RectTransform>() as RectTransform;
+        specialOfferItem = GameObject.Instantiate(specialOfferStoreItemPrefab);
+        var tempSpecialOfferRectTransform = specialOfferItem.gameObject.GetComponent<RectTransform>();
+        var tempLoaderRectTransform = this.gameObject.GetComponent<RectTransform>();
         CopyRectTransformValues(ref tempSpecialOfferRectTransform, ref tempLoaderRectTransform);
         HideLoaderFrame();
     }
@@ -42,7 +42,7 @@ public class SpecialOfferLoader : MonoBehaviour {
     public void HideLoaderFrame()
     {
         if (loaderImageFrame == null)
-            loaderImageFrame = this.gameObject.GetComponent<Image>() as Image;
+            loaderImageFrame = this.gameObject.GetComponent<Image>();
         // Only alpha is set to zero, so the Image stays enabled and keeps its colour.
         if (loaderImageFrame != null)
             loaderImageFrame.color = new Color(loaderImageFrame.color.r, loaderImageFrame.color.g, loaderImageFrame.color.b, 0);
@@ -52,7 +52,7 @@ public class SpecialOfferLoader : MonoBehaviour {
     {
         // The parent is set first, so the size, anchors and offsets below are applied relative to
         // the loader.
-        targetRectTransform.parent = sourceRectTransform as Transform;
+        targetRectTransform.parent = sourceRectTransform;
         targetRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, sourceRectTransform.rect.width);
         targetRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, sourceRectTransform.rect.height);
         targetRectTransform.anchoredPosition = sourceRectTransform.anchoredPosition;
