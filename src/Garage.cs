@@ -73,12 +73,12 @@ public class Garage : SDKComponent {
         List<string> allKeysOfSchema = Main.Sington().GetKeysBySchema("Car");
         for (int i = 0; i < allKeysOfSchema.Count; i++)
         {
-            GameDataEditor.GDECarData par;
+            GameDataEditor.GDECarData carData;
             // One record per key in the "Car" schema. Each record's paint and wheel are reset to
             // the last unlocked choice before it joins the list.
-            GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(allKeysOfSchema[i], out par);
-            CheckCarSurface(par);
-            cars.Add(par);
+            GameDataEditor.GDEDataManager.DataDictionary.TryGetCustom(allKeysOfSchema[i], out carData);
+            CheckCarSurface(carData);
+            cars.Add(carData);
         }
         
 		for (int i = 0; i < cars.Count; i ++) {
@@ -376,22 +376,22 @@ public class Garage : SDKComponent {
         wheelControl.FreshView(true);
     }
     public void PaintDragEnd(int i) {
-        var newcar = cars[nowCar].paint_list[i];
+        var newPaint = cars[nowCar].paint_list[i];
         // Active cell views 3 and 2 are compared with the target paint, and whichever matches is
         // clicked. If neither matches, nothing is selected. The check assumes at least four active
         // cells.
-        var ss = (paintScroller.activeCellViews[3] as ItemBuyButton);
-        if (ss.data.Key == newcar.Key)
+        var fourthCell = (paintScroller.activeCellViews[3] as ItemBuyButton);
+        if (fourthCell.data.Key == newPaint.Key)
         {
-            ss.type = ItemBuyButton.ItemType.paint;      
-            ss.OnClick();
+            fourthCell.type = ItemBuyButton.ItemType.paint;      
+            fourthCell.OnClick();
         }
         else {
-            var ss2 = (paintScroller.activeCellViews[2] as ItemBuyButton);
-            if (ss2.data.Key == newcar.Key)
+            var thirdCell = (paintScroller.activeCellViews[2] as ItemBuyButton);
+            if (thirdCell.data.Key == newPaint.Key)
             {
-                ss2.type = ItemBuyButton.ItemType.paint;
-                ss2.OnClick();
+                thirdCell.type = ItemBuyButton.ItemType.paint;
+                thirdCell.OnClick();
             }
 
         }
@@ -400,20 +400,20 @@ public class Garage : SDKComponent {
     }
     public void WheelDragEnd(int i) {
         // Same cell 3 and cell 2 check as for paints.
-        var newcar = cars[nowCar].wheel_list[i];
-        var ss = (wheelScroller.activeCellViews[3] as ItemBuyButton);
-        if(ss.data.Key == newcar.Key)
+        var newWheel = cars[nowCar].wheel_list[i];
+        var fourthCell = (wheelScroller.activeCellViews[3] as ItemBuyButton);
+        if(fourthCell.data.Key == newWheel.Key)
         {
-            ss.type = ItemBuyButton.ItemType.wheel;
-            ss.OnClick();
+            fourthCell.type = ItemBuyButton.ItemType.wheel;
+            fourthCell.OnClick();
         }
         else
         {
-            var ss2 = (wheelScroller.activeCellViews[2] as ItemBuyButton);
-            if (ss2.data.Key == newcar.Key)
+            var thirdCell = (wheelScroller.activeCellViews[2] as ItemBuyButton);
+            if (thirdCell.data.Key == newWheel.Key)
             {
-                ss2.type = ItemBuyButton.ItemType.wheel;
-                ss2.OnClick();
+                thirdCell.type = ItemBuyButton.ItemType.wheel;
+                thirdCell.OnClick();
             }
 
         }

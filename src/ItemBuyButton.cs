@@ -157,20 +157,20 @@ public class ItemBuyButton : EnhancedUI.EnhancedScroller.EnhancedScrollerCellVie
         
             // Locked paints show at half brightness with full alpha. Locked wheels take their
             // sprite from the Icon folder.
-            Color bosscolor = data.paintcolor * 0.5f;
+            Color lockedColor = data.paintcolor * 0.5f;
             if (type == ItemType.paint){
-                bosscolor.a = 1;
-                paintColor.color = bosscolor;
+                lockedColor.a = 1;
+                paintColor.color = lockedColor;
             }
             if (type == ItemType.wheel) {
-                bosscolor = Color.white * 0.5f;
-                bosscolor.a = 1;
+                lockedColor = Color.white * 0.5f;
+                lockedColor.a = 1;
                 paintColor.sprite = Resources.Load<Sprite>("Icon/" + data.icon);
                 paintColor.SetNativeSize();
         }
 
-            bosscolor = Color.white * 0.5f;
-            bosscolor.a = 1;
+            lockedColor = Color.white * 0.5f;
+            lockedColor.a = 1;
             
 
             carlock.gameObject.SetActive(true);

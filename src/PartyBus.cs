@@ -69,10 +69,10 @@ public class PartyBus : MonoBehaviour
                 bodyInstance = new Material(body);
                 ReplaceBodyMaterial();
             }
-            Texture tex2 = Resources.Load("CarTex/" + key) as Texture;
-            bodyInstance.SetTexture("_MainTex", tex2);
+            Texture bodyTex = Resources.Load("CarTex/" + key) as Texture;
+            bodyInstance.SetTexture("_MainTex", bodyTex);
             wheelInstance = wheel;
-            string key2 = cardata.nowwheel.resouce;
+            string wheelKey = cardata.nowwheel.resouce;
             wheelList = new List<GameDataEditor.GDEItemData>();
             wheelList.AddRange(cardata.wheel_list);
 
@@ -82,12 +82,12 @@ public class PartyBus : MonoBehaviour
                 {
                     wheelList.Remove(cardata.nowwheel);
                 }
-                key2 = wheelList[Random.Range(0, wheelList.Count * 100) % wheelList.Count].resouce;
+                wheelKey = wheelList[Random.Range(0, wheelList.Count * 100) % wheelList.Count].resouce;
                 wheelInstance = new Material(wheel);
                 ReplaceWheelMaterial();
             }
 
-            Texture wheelTex = Resources.Load("CarTex/" + key2) as Texture;
+            Texture wheelTex = Resources.Load("CarTex/" + wheelKey) as Texture;
             wheelInstance.SetTexture("_MainTex", wheelTex);
             if (!isBarrier && car != null)
             {
@@ -106,9 +106,9 @@ public class PartyBus : MonoBehaviour
             if (bodyRenderList[i] != null)
             {
                 // sharedMaterials returns an array, so the edited array has to be assigned back.
-                Material[] mes = (bodyRenderList[i]).sharedMaterials;
-                ReplaceMateriArray(ref mes, body, bodyInstance);
-                (bodyRenderList[i]).sharedMaterials = mes;
+                Material[] materials = (bodyRenderList[i]).sharedMaterials;
+                ReplaceMateriArray(ref materials, body, bodyInstance);
+                (bodyRenderList[i]).sharedMaterials = materials;
             }
 
         }
@@ -120,9 +120,9 @@ public class PartyBus : MonoBehaviour
         {
             if (wheelRenderList[i] != null)
             {
-                Material[] mes = (wheelRenderList[i]).sharedMaterials;
-                ReplaceMateriArray(ref mes, wheel, wheelInstance);
-                (wheelRenderList[i]).sharedMaterials = mes;
+                Material[] materials = (wheelRenderList[i]).sharedMaterials;
+                ReplaceMateriArray(ref materials, wheel, wheelInstance);
+                (wheelRenderList[i]).sharedMaterials = materials;
             }
         }
     }

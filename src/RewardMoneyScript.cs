@@ -12,12 +12,12 @@ public class RewardMoneyScript : MonoBehaviour {
         Main.EarnMoney(num, true);
         showMoney.text = "+" + num;
         showMoney.gameObject.SetActive(true);
-        UITween[] arry= showMoney.GetComponents<UITween>();
-        for (int i = 0; i < arry.Length; i++)
+        UITween[] tweens= showMoney.GetComponents<UITween>();
+        for (int i = 0; i < tweens.Length; i++)
         {
-            arry[i].SetShow();
+            tweens[i].SetShow();
              // Show runs 0.1 s after SetShow. The true argument makes the delay ignore time scale.
-             DG.Tweening.DOVirtual.DelayedCall(0.1f, arry[i].Show,true);
+             DG.Tweening.DOVirtual.DelayedCall(0.1f, tweens[i].Show,true);
              
              
         }

@@ -28,21 +28,21 @@ public class RideTriger : MonoBehaviour
 
     void DoUnRide()
     {
-        Hashtable params1 = new Hashtable();
-        params1.Add("RideCar", this);
+        Hashtable parameters = new Hashtable();
+        parameters.Add("RideCar", this);
         // Getting out checks that the controller exists. DoRide requires it.
         if (car.GetComponent<VehicleController>())
         {
             car.GetComponent<VehicleController>().isCanUse = false;
         }
-        NotificationCenter.DefaultCenter.PostNotification(this, "UnRideCar", params1);
+        NotificationCenter.DefaultCenter.PostNotification(this, "UnRideCar", parameters);
     }
     void DoRide()
     {
         car.GetComponent<VehicleController>().isCanUse = true;
-        Hashtable params1 = new Hashtable();
-        params1.Add("RideCar", this);
-        NotificationCenter.DefaultCenter.PostNotification(this, "RideCar", params1);
+        Hashtable parameters = new Hashtable();
+        parameters.Add("RideCar", this);
+        NotificationCenter.DefaultCenter.PostNotification(this, "RideCar", parameters);
     }
 
     /// <summary>

@@ -362,11 +362,11 @@ public class VehicleDetailControl : MonoBehaviour{
     public void ToggleFirstCameraView(bool targetFlag)
     {
         
-        foreach (var i in bodyMeshRendererList)
+        foreach (var bodyRenderer in bodyMeshRendererList)
         {
-            if (i.enabled != (!targetFlag))
+            if (bodyRenderer.enabled != (!targetFlag))
             {
-                i.enabled = !targetFlag;
+                bodyRenderer.enabled = !targetFlag;
             }
         }
         if (targetCompartment != null)
